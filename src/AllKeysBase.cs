@@ -75,19 +75,29 @@ namespace UwpToolUpgrader.Localization
         {
             string _namespace = $"{nameof(UwpToolUpgrader)}.Localization.Keys";
             string _oldNamespace = $"{nameof(UwpToolUpgrader)}.Localization.OldKeys";
-            List<Type> allTypes = System.Reflection.Assembly.GetExecutingAssembly().GetTypes().ToList();
+            List<Type> allTypes;
+            try
+            {
+                allTypes = System.Reflection.Assembly.GetExecutingAssembly().GetTypes().ToList();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                // Types whose base can't load here (e.g. WPF's) are left out; the key types are loaded
+                allTypes = e.Types.Where(t => t != null).ToList();
+            }
             List<Type> keysTypes = allTypes.Where(t => t.Namespace == _namespace).Where(t => t.FullName == _namespace + "." + t.Name).ToList();
             List<Type> oldKeysTypes = allTypes.Where(t => t.Namespace == _oldNamespace).Where(t => t.FullName == _oldNamespace + "." + t.Name).ToList();
             var allTestTypes = keysTypes.Concat(oldKeysTypes);
 
             var allKeysList = new List<BaseKey>();
+            OldKeysList = new List<BaseKey>();
+            NewKeysList = new List<BaseKey>();
             foreach (var type in allTestTypes)
             {
                 List<BaseKey> typeList = SearchKeysInType(type, true);
                 allKeysList.AddRange(typeList);
+                (type.Namespace == _oldNamespace ? OldKeysList : NewKeysList).AddRange(typeList);
             }
-            OldKeysList = new List<BaseKey>();
-            NewKeysList = new List<BaseKey>();
 
             allKeysList.Add(BaseKey.Empty);
 

@@ -49,7 +49,7 @@ namespace UwpToolUpgrader.Localization
                     LogMissingTranslationError(key, culture);
                     return MissingTranslationString + key;
                 case LocalizationNotFoundMode.SilentFallbackToEnglish:
-                case LocalizationNotFoundMode.NotifyFallbackToEnglish:
+                case LocalizationNotFoundMode.FallbackToEnglish:
                     if (Culture.Instance.LocalizationNotFoundMode != LocalizationNotFoundMode.SilentFallbackToEnglish)
                         LogFallbackTranslationError(key);
                     return strEng ?? ManageMissingTranslation(key, strEng, new CultureInfo("En-US"), LocalizationNotFoundMode.ShowNotAvailableMsg);
@@ -69,6 +69,7 @@ namespace UwpToolUpgrader.Localization
                     return;
 
                 culture = culture ?? Culture.Instance.CurrentCulture;
+                System.Diagnostics.Trace.TraceWarning($"No localization available for: {keyStr} ({culture.Name})");
             }
         }
 
@@ -78,6 +79,8 @@ namespace UwpToolUpgrader.Localization
             {
                 if (keyStr.StartsWith("SignalModalities_"))
                     return;
+
+                System.Diagnostics.Trace.TraceWarning("Localization fallback to English for: " + keyStr);
             }
         }
 
@@ -92,6 +95,7 @@ namespace UwpToolUpgrader.Localization
 
         public static void LogMissingKeyError(string keyStr)
         {
+            System.Diagnostics.Trace.TraceWarning(MissingKeyString + keyStr);
         }
 
         public static string MissingKeyString

@@ -11,6 +11,8 @@ namespace UwpToolUpgrader.Localization.ResxChecker
     {
         private readonly string ResxFilename = "Localizations.resx";
         private readonly string KeysFilename = "LocalizationKeys.cs";
+        // Reading all keys once also fills AllKeysBase.NewKeysList and OldKeysList, which the ports read
+        private readonly List<BaseKey> AllKeys = BaseKey.AllKeys;
 
         private string[] ReadAllLines(string filename)
         {
@@ -52,7 +54,7 @@ namespace UwpToolUpgrader.Localization.ResxChecker
             List<string> resxLines_onlyKeys = resxLines.Select(x => x.TrimStart()).Where(x => x.StartsWith(resxLine_search)).Select(x => x.TrimStart().Substring(resxLine_search.Length)).Select(x => x.Remove(x.IndexOf('"'))).ToList();
 
             bool fileHasChanged = false;
-            foreach (BaseKey key in BaseKey.AllKeys)
+            foreach (BaseKey key in AllKeys)
             {
                 string prefix = "RESX_ENTRY_NOT_FOUND_";
                 var helperKey = key.OldLocalizationHelperKey();
@@ -198,7 +200,7 @@ namespace UwpToolUpgrader.Localization.ResxChecker
                     {
                         lineToReplace += classStartLine;
                         match = linesInFile[lineToReplace];
-                        int spaceStartIndex = Math.Max(match.IndexOf(toMark), 0);
+                        int spaceStartIndex = Math.Max(match.IndexOf(keyMatch), 0);
                         if (!match.TrimStart().StartsWith("//"))
                         {
                             linesInFile[lineToReplace] = match.Insert(spaceStartIndex, "// [DELETED] ");
