@@ -10,14 +10,14 @@ using Xunit;
 namespace UwpToolUpgrader.Localization.Tests
 {
     /// <summary>
-    /// Puts Culture.Instance back to en-US and its defaults, and records the trace warnings of each test.
+    /// Each test starts and ends with Culture.Instance in en-US and its defaults, and records its trace warnings.
     /// </summary>
-    public abstract class CultureTestBase : TraceListener, IDisposable
+    public class CultureTests : TraceListener, IDisposable
     {
-        protected readonly List<string> Warnings = new List<string>();
-        protected readonly List<string> Changes = new List<string>();
+        private readonly List<string> Warnings = new List<string>();
+        private readonly List<string> Changes = new List<string>();
 
-        protected CultureTestBase()
+        public CultureTests()
         {
             Reset();
             Trace.Listeners.Add(this);
@@ -48,10 +48,7 @@ namespace UwpToolUpgrader.Localization.Tests
 
         public override void Write(string message) { }
         public override void WriteLine(string message) { }
-    }
 
-    public class CultureTests : CultureTestBase
-    {
         [Fact]
         public void LocalizesKeyInCurrentCulture()
         {
