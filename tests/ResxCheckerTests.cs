@@ -10,7 +10,17 @@ namespace UwpToolUpgrader.Localization.OldKeys
     public static class Main
     {
         public static readonly Key Old = "Old";
-        public static readonly Key Split = "Split";
+
+        public static class Sub
+        {
+            public static readonly Key Split = "Split";
+
+            public class Key : BaseKey
+            {
+                public Key(string key) : base(key) { }
+                public static implicit operator Key(string key) { return new Key(key); }
+            }
+        }
 
         public class Key : BaseKey
         {
@@ -29,7 +39,7 @@ namespace UwpToolUpgrader.Localization.Tests
     {
         private readonly string _previousDirectory = Environment.CurrentDirectory;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly BaseKey[] _linkedKeys = { new Window.Key("Renamed", Main.Old), new Window.Key("SplitA", Main.Split), new Window.Key("SplitB", Main.Split) };
+        private readonly BaseKey[] _linkedKeys = { new Window.Key("Renamed", Main.Old), new Window.Key("SplitA", Main.Sub.Split), new Window.Key("SplitB", Main.Sub.Split) };
 
         public ResxCheckerTests()
         {
@@ -47,13 +57,15 @@ namespace UwpToolUpgrader.Localization.Tests
 
         private static string Entry(string name, string value) => $"  <data name=\"{name}\">\n    <value>{value}</value>\n  </data>\n";
 
+        private const string SplitEntryAsVisualStudioWritesIt = "  <data name=\"{0}\" xml:space=\"preserve\">\n    <value>Geteilt</value>\n    <comment>Zwei Schlüssel</comment>\n  </data>\n";
+
         private ResxChecker.ResxChecker WriteOldKeysFolder()
         {
             var checker = new ResxChecker.ResxChecker();
             AllKeysBase.NewKeysList.AddRange(_linkedKeys);
-            File.WriteAllText("Localizations.resx", "<root>\n" + Entry("Main_Old", "Old text") + Entry("Main_Split", "Split text") + "</root>\n");
-            File.WriteAllText("Localizations.de.resx", "<root>\n" + Entry("Main_Old", "Alter Text") + "</root>\n");
-            File.WriteAllText("OldKeys.cs", "    public static class Main\n    {\n        public readonly static Key Old = \"Old\";\n        public readonly static Key Split = \"Split\";\n    }\n");
+            File.WriteAllText("Localizations.resx", "<root>\n" + Entry("Main_Old", "Old text") + Entry("Main_Sub_Split", "Split text") + "</root>\n");
+            File.WriteAllText("Localizations.de.resx", "<root>\n" + Entry("Main_Old", "Alter Text") + SplitEntryAsVisualStudioWritesIt.Replace("{0}", "Main_Sub_Split") + "</root>\n");
+            File.WriteAllText("OldKeys.cs", "    public static class Main\n    {\n        public readonly static Key Old = \"Old\";\n        public static class Sub\n        {\n            public readonly static Key Split = \"Split\";\n        }\n    }\n");
             return checker;
         }
 
@@ -80,10 +92,11 @@ namespace UwpToolUpgrader.Localization.Tests
 
             Assert.Equal(Entry("Window.Renamed", "Old text") + Entry("Window.SplitA", "Split text") + Entry("Window.SplitB", "Split text"),
                 File.ReadAllText("Localizations.resx").Replace("\r", string.Empty).Replace("<root>\n", string.Empty).Replace("</root>\n", string.Empty));
-            Assert.Contains("<data name=\"Window.Renamed\">", File.ReadAllText("Localizations.de.resx"));
+            Assert.Equal(Entry("Window.Renamed", "Alter Text") + SplitEntryAsVisualStudioWritesIt.Replace("{0}", "Window.SplitA") + SplitEntryAsVisualStudioWritesIt.Replace("{0}", "Window.SplitB"),
+                File.ReadAllText("Localizations.de.resx").Replace("\r", string.Empty).Replace("<root>\n", string.Empty).Replace("</root>\n", string.Empty));
             Assert.Equal(new[] {
                 "        // [DELETED] public readonly static Key Old = \"Old\";",
-                "        // [DELETED] public readonly static Key Split = \"Split\";" }, new[] { File.ReadAllLines("OldKeys.cs")[2], File.ReadAllLines("OldKeys.cs")[3] });
+                "            // [DELETED] public readonly static Key Split = \"Split\";" }, new[] { File.ReadAllLines("OldKeys.cs")[2], File.ReadAllLines("OldKeys.cs")[5] });
         }
 
         [Fact]

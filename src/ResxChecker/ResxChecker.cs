@@ -145,16 +145,17 @@ namespace UwpToolUpgrader.Localization.ResxChecker
                         newLines.Add(line);
                     else
                     {
-                        var newKeys = line.Trim().Replace("<data name=\"", string.Empty).Replace("\">", string.Empty).Split(new[] { mergedKeysSpliter }, StringSplitOptions.RemoveEmptyEntries);
-                        var value = resxLines[++i];
-                        var comment = resxLines[++i];
+                        var names = line.Trim().Replace("<data name=\"", string.Empty);
+                        var newKeys = names.Remove(names.IndexOf('"')).Split(new[] { mergedKeysSpliter }, StringSplitOptions.RemoveEmptyEntries);
+                        var entryLines = new List<string>();
+                        while (!resxLines[i].Contains("</data>"))
+                            entryLines.Add(resxLines[++i]);
 
                         foreach (var key in newKeys)
                         {
-                            var newLine = line.Substring(0, line.IndexOf("<data name=\"")) + string.Format(templateKeyEntryToUpdate, key) + ">";
+                            var newLine = line.Substring(0, line.IndexOf("<data name=\"")) + string.Format(templateKeyEntryToUpdate, key) + names.Substring(names.IndexOf('"') + 1);
                             newLines.Add(newLine);
-                            newLines.Add(value);
-                            newLines.Add(comment);
+                            newLines.AddRange(entryLines);
                         }
                     }
                 }
@@ -198,7 +199,7 @@ namespace UwpToolUpgrader.Localization.ResxChecker
                     int lineToReplace = linesAfterClass.IndexOf(match);
                     if (lineToReplace >= 0 && lineToReplace < classEndLine)
                     {
-                        lineToReplace += classStartLine;
+                        lineToReplace += Math.Max(classStartLine, 0);
                         match = linesInFile[lineToReplace];
                         int spaceStartIndex = Math.Max(match.IndexOf(keyMatch), 0);
                         if (!match.TrimStart().StartsWith("//"))
