@@ -87,12 +87,12 @@ namespace UwpToolUpgrader.Localization
             }
             List<Type> keysTypes = allTypes.Where(t => t.Namespace == _namespace).Where(t => t.FullName == _namespace + "." + t.Name).ToList();
             List<Type> oldKeysTypes = allTypes.Where(t => t.Namespace == _oldNamespace).Where(t => t.FullName == _oldNamespace + "." + t.Name).ToList();
-            var allTestTypes = keysTypes.Concat(oldKeysTypes);
+            var allKeysTypes = keysTypes.Concat(oldKeysTypes);
 
             var allKeysList = new List<BaseKey>();
             OldKeysList = new List<BaseKey>();
             NewKeysList = new List<BaseKey>();
-            foreach (var type in allTestTypes)
+            foreach (var type in allKeysTypes)
             {
                 List<BaseKey> typeList = SearchKeysInType(type, true);
                 allKeysList.AddRange(typeList);

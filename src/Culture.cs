@@ -54,8 +54,7 @@ namespace UwpToolUpgrader.Localization
 
         private void NotifyLanguageChange()
         {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            handler?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
         }
 
         #endregion

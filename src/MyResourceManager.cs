@@ -14,10 +14,10 @@ namespace UwpToolUpgrader.Localization
             if (key == null)
                 throw new ArgumentNullException(nameof(key));
             
-            string strTranslated = base.GetString(key, culture);
+            string strEng = base.GetString(key, culture);
             string str = GetCultureString(key, culture);
             if (str == null)
-                str = ManageMissingTranslation(key, strTranslated, culture, Culture.Instance.LocalizationNotFoundMode);
+                str = ManageMissingTranslation(key, strEng, culture, Culture.Instance.LocalizationNotFoundMode);
 
             if (str != null)
                 str = str.Replace("{nl}", Environment.NewLine);

@@ -113,17 +113,15 @@ namespace UwpToolUpgrader.Localization.Keys
             if (backIndex > 0)
                 helperKey = helperKey.Substring(0, backIndex);
 
-            char dotChar = '.';
-            helperKey = helperKey.Replace('+', dotChar);
-            helperKey = helperKey + dotChar + InnerKey;
+            helperKey = helperKey.Replace('+', '.');
+            helperKey = helperKey + '.' + InnerKey;
             return helperKey;
         }
 
         internal string OldLocalizationHelperKey()
         {
             string helperKey = LocalizationHelperKey();
-            char underScoreChar = '_';
-            return CheckForSpecialKeys(helperKey.Replace('.', underScoreChar).Replace('+', underScoreChar));
+            return CheckForSpecialKeys(helperKey.Replace('.', '_').Replace('+', '_'));
         }
 
         internal string AutoLocalizationHelperKey()

@@ -182,7 +182,6 @@ namespace UwpToolUpgrader.Localization.ResxChecker
                 {
                     string oldResxLeafKey = key.OldResxKey.InnerKey;
                     string keyMatch = string.Format(toMark, oldResxLeafKey);
-                    string helperKey = key.LocalizationHelperKey();
                     string oldResxParentKey = key.OldResxKey.FullKey;
                     oldResxParentKey = oldResxParentKey.Substring(0, oldResxParentKey.Length - oldResxLeafKey.Length - 1);
                     string classMatch = string.Format(classKey, oldResxParentKey);
